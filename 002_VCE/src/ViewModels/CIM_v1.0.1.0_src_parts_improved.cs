@@ -335,7 +335,7 @@ namespace VCE.ViewModels
 
         private void ViewReportsPressed()
         {
-           
+            RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.Report);
         }
 
         public Visibility ProgressBarDataUploadedVisibility

@@ -51,10 +51,12 @@ namespace VCE.ViewModels
         #region Methods
         void VMDL_AfterPageChanged(object sender, PageChangedEventArgs e)
         {
-            // The system is started only when the page that was switched to is the OBD2 test.
+            // The system is started and the full OBD test run only when the page that was
+            // switched to is the OBD2 test.
             if (e.CurrentWindow == TransitionWindows.OBD2TEST)
             {
                 DevMgr.Instance.StartSystem();
+                DevMgr.Instance.StartFullOBDTest();
             }
         }
 
@@ -74,8 +76,8 @@ namespace VCE.ViewModels
                 // instance. Nothing here makes the entry visible again afterwards.
                 if (string.IsNullOrWhiteSpace(VehicleTestMgr.Instance.AutoDetectedVIN) || VehicleTestMgr.Instance.AutoDetectedVIN.Equals("VIN NOT DETECTED"))
                 {
-                    SettingsMgr.Instance.ib.ViewModelScanVIN.AutoDetectVINEntryVis = Visibility.Hidden;
-                    SettingsMgr.Instance.ib.ViewModelScanVIN.AutoDetectLabelNoVINVis = Visibility.Visible;
+                    SettingsMgr.Instance.Settings.ViewModelScanVIN.AutoDetectVINEntryVis = Visibility.Hidden;
+                    SettingsMgr.Instance.Settings.ViewModelScanVIN.AutoDetectLabelNoVINVis = Visibility.Visible;
                 }
             }
         }
@@ -166,6 +168,7 @@ namespace VCE.ViewModels
                 {
                     _IsVINOK = false;
                 }
+                VehicleTestMgr.Instance.UserEnteredVIN = _UserEnteredVIN;
 
 
                 // IsVINOK has no setter, so its change must be raised here alongside
@@ -286,7 +289,7 @@ namespace VCE.ViewModels
                     this._DeviceDiscovery = new RelayCommand(param =>
                     {
                         string message = "Please wait... Calculating... ";
-                        SettingsMgr.Instance.ib.VehicleManager.DeviceInformationData = message;
+                        SettingsMgr.Instance.Settings.VehicleManager.DeviceInformationData = message;
                         RootViewModel.SwitchToTab(TransitionWindows.DeviceInformation);
 
                     }, param => true);
