@@ -292,7 +292,7 @@ namespace VCE.ViewModels
                     // FlowDocument widths are in device-independent units of 1/96 inch, so 810
                     // gives a column of about 8.44 inches (810 / 96).
                     doc.ColumnWidth = 810;
-                    // The same ResultsPg block is added to a new document on every preview. A WPF
+                    // ResultsPg is a new block on every read, added here to a new document. A WPF
                     // block can belong to only one document at a time, so it must not still be
                     // attached elsewhere.
                     doc.Blocks.Add(VCE.Managers.DevMgr.Instance.ResultsPg);
