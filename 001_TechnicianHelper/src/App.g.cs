@@ -21,6 +21,8 @@ namespace TechnicianHelper {
         private static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, System.ResolveEventArgs args) {
             Microsoft.Win32.RegistryKey installKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Drew Technologies, Inc.\\BAR-OIS", false);
             if (installKey == null) {
+                string requestedName = new System.Reflection.AssemblyName(args.Name).Name;
+                if (requestedName != "DT.DAD" && requestedName != "IIMCleanDriver") return null;
                 System.Windows.Forms.MessageBox.Show("Contoso Diagnostics Message:\r\nThe IMClean's could not reach your registry or the installation is corrupt. Please reinstalling the IMclean software, or call Technical Support on this issue.", "Process Failure", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 System.Environment.Exit(2);
                 return null;

@@ -35,8 +35,8 @@ namespace VCE.ViewModels
             IsScanFocused = false;
             IsScanFocused = true;
 
-            // True means idle. ConnectToVehicle sets it to false, and only a successful
-            // initialization sets it back. After a failed initialization it stays false.
+            // True means idle. ConnectToVehicle sets it to false, and the end of initialization,
+            // failed or not, sets it back.
             AutoDetectFinished = true;
 
             DevMgr.Instance.InitializeCompleted += new InitializeCommandCompleteEventHandler(Instance_InitializeCompleted);
@@ -64,7 +64,9 @@ namespace VCE.ViewModels
         {
             if (!e.IsInitialized)
             {
-                //initialize failed! 
+                //initialize failed! detection is over, and no VIN was detected.
+                AutoDetectFinished = true;
+                SettingsMgr.Instance.Settings.ViewModelScanVIN.AutoDetectLabelNoVINVis = Visibility.Visible;
             }
             else
             {
@@ -73,11 +75,16 @@ namespace VCE.ViewModels
 
                 // The check is an exact, case-sensitive match against the manager's sentinel text.
                 // The update goes through SettingsMgr's ViewModelScanVIN, not necessarily this
-                // instance. Nothing here makes the entry visible again afterwards.
+                // instance. A detected VIN makes the entry visible again.
                 if (string.IsNullOrWhiteSpace(VehicleTestMgr.Instance.AutoDetectedVIN) || VehicleTestMgr.Instance.AutoDetectedVIN.Equals("VIN NOT DETECTED"))
                 {
                     SettingsMgr.Instance.Settings.ViewModelScanVIN.AutoDetectVINEntryVis = Visibility.Hidden;
                     SettingsMgr.Instance.Settings.ViewModelScanVIN.AutoDetectLabelNoVINVis = Visibility.Visible;
+                }
+                else
+                {
+                    SettingsMgr.Instance.Settings.ViewModelScanVIN.AutoDetectVINEntryVis = Visibility.Visible;
+                    SettingsMgr.Instance.Settings.ViewModelScanVIN.AutoDetectLabelNoVINVis = Visibility.Hidden;
                 }
             }
         }
@@ -316,15 +323,16 @@ namespace VCE.ViewModels
                         PELSARA.Lordanor.CommunicationResult commResult = devId.Open();
 
                         decimal voltage;
-                        // The loop exits only after a successful read of 4 or more. Until then it
-                        // polls every 500 ms on the thread that runs the command and blocks that
-                        // thread.
-                        for (voltage = 0; voltage < 4; )
+                        int attempt = 0;
+                        // The loop runs only while the device is open, and exits after a successful
+                        // read of 4 or more or after 20 reads. Until then it polls every 500 ms on
+                        // the thread that runs the command and blocks that thread.
+                        for (voltage = 0; (voltage < 4) && (attempt < 20) && (commResult == CommunicationResult.CommunicationSuccess); attempt++)
                         {
                             Console.Out.WriteLine();
                             PELSARA.Lordanor.IDADResponse<decimal> response;
                             response = devId.GetVoltage();
-                            Console.Out.WriteLine("Voltage Gathered? [" + response.CommResult.ToString() + "]");
+                            Console.Out.WriteLine("Voltage Gathered? [" + response?.CommResult.ToString() + "]");
                             if ((response != null) && (response.CommResult == CommunicationResult.CommunicationSuccess))
                             {
                                 voltage = response.Data;
@@ -465,7 +473,7 @@ namespace VCE.ViewModels
                         {
 
                             // Marks detection as running until InitializeCompleted reports
-                            // success.
+                            // that initialization is over.
                             AutoDetectFinished = false;
                             DevMgr.Instance.StartSystem();
                             var cSet = new SystemCommandSet();
