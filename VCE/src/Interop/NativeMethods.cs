@@ -15,13 +15,13 @@ namespace VCE.Interop
         private static bool isInitialized = false;
 
         [DllImport("kernel32.dll", EntryPoint = "SetLastError", ExactSpelling = true)]
-        internal static extern void SetLastError(uint p0);
+        internal static extern void SetLastError(uint dwErrCode);
 
         [DllImport("kernel32.dll", EntryPoint = "CloseHandle", ExactSpelling = true)]
-        internal static extern int CloseHandle(IntPtr p0);
+        internal static extern int CloseHandle(IntPtr hObject);
 
         [DllImport("kernel32.dll", EntryPoint = "OpenProcess", ExactSpelling = true)]
-        internal static extern IntPtr OpenProcess(uint p0, int p1, uint p2);
+        internal static extern IntPtr OpenProcess(uint dwDesiredAccess, int bInheritHandle, uint dwProcessId);
 
         [DllImport("kernel32.dll", EntryPoint = "GetCurrentProcessId", ExactSpelling = true)]
         internal static extern uint GetCurrentProcessId();
@@ -31,27 +31,27 @@ namespace VCE.Interop
         /// LoadLibraryW export on Unicode platforms.
         /// </summary>
         [DllImport("kernel32.dll", EntryPoint = "LoadLibrary", SetLastError = true, CharSet = CharSet.Auto)]
-        internal static extern IntPtr LoadLibrary(string p0);
+        internal static extern IntPtr LoadLibrary(string lpFileName);
         /// <summary>
         /// GetProcAddress exists only as an ANSI export, hence ExactSpelling with CharSet.Ansi.
         /// Each overload has the runtime turn the returned function pointer into the named delegate
         /// type, so the delegate signature must match the native function exactly.
         /// </summary>
         [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        internal static extern ProcessBasicInformationQuery GetProcessBasicInformationQuery(IntPtr p0, string p1);
+        internal static extern ProcessBasicInformationQuery GetProcessBasicInformationQuery(IntPtr hModule, string lpProcName);
         [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        internal static extern ProcessDebugPortQuery GetProcessDebugPortQuery(IntPtr p0, string p1);
+        internal static extern ProcessDebugPortQuery GetProcessDebugPortQuery(IntPtr hModule, string lpProcName);
         [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        internal static extern RemoteDebuggerCheck GetRemoteDebuggerCheck(IntPtr p0, string p1);
+        internal static extern RemoteDebuggerCheck GetRemoteDebuggerCheck(IntPtr hModule, string lpProcName);
         [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        internal static extern DebuggerCheck GetDebuggerCheck(IntPtr p0, string p1);
+        internal static extern DebuggerCheck GetDebuggerCheck(IntPtr hModule, string lpProcName);
         [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        internal static extern DebugOutput GetDebugOutput(IntPtr p0, string p1);
+        internal static extern DebugOutput GetDebugOutput(IntPtr hModule, string lpProcName);
         [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        internal static extern WindowEnumerator GetWindowEnumerator(IntPtr p0, string p1);
+        internal static extern WindowEnumerator GetWindowEnumerator(IntPtr hModule, string lpProcName);
 
         [DllImport("user32.dll", EntryPoint = "GetClassName", CharSet = CharSet.Auto)]
-        internal static extern int GetClassName(IntPtr p0, System.Text.StringBuilder p1, int p2);
+        internal static extern int GetClassName(IntPtr hWnd, System.Text.StringBuilder lpClassName, int nMaxCount);
 
         /// <summary>
         /// Declared as a class, so it is passed by reference when marshalled. The field order must

@@ -36,9 +36,9 @@ namespace VCE.ObjectClasses
         /// The string is parsed by BrushConverter, for example "#AARRGGBB" or a named colour. An
         /// unparsable string makes the converter throw.
         /// </summary>
-        public void SetNodeForegroundValue(String V)
+        public void SetNodeForegroundValue(String Colour)
         {
-           Foreground = (SolidColorBrush)new BrushConverter().ConvertFromString(V);
+           Foreground = (SolidColorBrush)new BrushConverter().ConvertFromString(Colour);
         }
 
         public void SetNodeForegroundError()
