@@ -318,9 +318,9 @@ namespace VCE.ViewModels
                 {
                     this._PerformTests = new RelayCommand(param =>
                     {
-                        DT.DAD.DDAD devId = new DT.DAD.DDAD();
+                        DT.DAD.DDAD device = new DT.DAD.DDAD();
 
-                        PELSARA.Lordanor.CommunicationResult commResult = devId.Open();
+                        PELSARA.Lordanor.CommunicationResult commResult = device.Open();
 
                         decimal voltage;
                         int attempt = 0;
@@ -331,7 +331,7 @@ namespace VCE.ViewModels
                         {
                             Console.Out.WriteLine();
                             PELSARA.Lordanor.IDADResponse<decimal> response;
-                            response = devId.GetVoltage();
+                            response = device.GetVoltage();
                             Console.Out.WriteLine("Voltage Gathered? [" + response?.CommResult.ToString() + "]");
                             if ((response != null) && (response.CommResult == CommunicationResult.CommunicationSuccess))
                             {
@@ -344,16 +344,16 @@ namespace VCE.ViewModels
                         Console.Out.WriteLine("Moving on!");
                         if (commResult == PELSARA.Lordanor.CommunicationResult.CommunicationSuccess)
                         {
-                            PELSARA.Lordanor.CommunicationResult commResult2 = devId.Initialize(null, null);
-                            if (commResult2 == CommunicationResult.CommunicationSuccess)
+                            PELSARA.Lordanor.CommunicationResult initResult = device.Initialize(null, null);
+                            if (initResult == CommunicationResult.CommunicationSuccess)
                             {
                                 if (voltage < 0)
                                     UserEnteredVIN = string.Empty;
                             }
                             // Close and Reset run only when Open succeeded, whatever Initialize
                             // returned.
-                            devId.Close();
-                            devId.Reset();
+                            device.Close();
+                            device.Reset();
 
                         }
 

@@ -28,7 +28,7 @@ namespace VCE.ViewModels
     public class vm_VEHDATA : GalaSoft.MvvmLight.ViewModelBase
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private RootView RootView;
+        private RootView m_RootViewModel;
 
         private ICommand m_TransitionToISO9141;
         private ICommand m_TransitionToISO14230S;
@@ -48,7 +48,7 @@ namespace VCE.ViewModels
         /// ISO 15765, 6 is CAN and 7 is automatic detection. Reordering or inserting entries
         /// silently changes which protocol every button requests.
         /// </summary>
-        static internal string[] m_TransisitonStates = { "JVPW1850", "JPWM1850", "I914", "KWPS", "KWPF", "ICAN11bt", "ICAN29bt", "AutoISO" };
+        static internal string[] m_ProtocolCodes = { "JVPW1850", "JPWM1850", "I914", "KWPS", "KWPF", "ICAN11bt", "ICAN29bt", "AutoISO" };
 
         private Visibility m_ProgressBarDataUploadedVisibility = Visibility.Hidden;
         private Visibility m_CheckEngineVisibility = Visibility.Hidden;
@@ -57,10 +57,10 @@ namespace VCE.ViewModels
         private int m_ProgressBarValue;
         private RootView RootViewModel
         {
-            get { return RootView; }
+            get { return m_RootViewModel; }
             set
             {
-                RootView = value;
+                m_RootViewModel = value;
             }
         }
 
@@ -117,7 +117,7 @@ namespace VCE.ViewModels
             // carries over. The list is filled before the tab switch so it is already in place
             // when the test tab comes up.
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[2]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[2]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
@@ -136,7 +136,7 @@ namespace VCE.ViewModels
         private void TransitionToISO14230S_Click(object e)
         {
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[3]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[3]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
@@ -153,7 +153,7 @@ namespace VCE.ViewModels
         private void TransitionToISO14230F_Click(object e)
         {
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[4]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[4]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
@@ -169,7 +169,7 @@ namespace VCE.ViewModels
         private void TransitionToISO15765_Click(object e)
         {
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[5]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[5]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
@@ -185,7 +185,7 @@ namespace VCE.ViewModels
         private void TransitionToCAN_Click(object e)
         {
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[6]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[6]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
@@ -201,7 +201,7 @@ namespace VCE.ViewModels
         private void TransitionToJ1850VPW_Click(object e)
         {
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[0]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[0]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
@@ -217,7 +217,7 @@ namespace VCE.ViewModels
         private void TransitionToJ1850PWM_Click(object e)
         {
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[1]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[1]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
@@ -233,7 +233,7 @@ namespace VCE.ViewModels
         private void TransitionToAUTOISO_Click(object e)
         {
             VCE.Managers.DevMgr.Instance.PreferredOBDOrder = new List<string>();
-            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_TransisitonStates[7]);
+            VCE.Managers.DevMgr.Instance.PreferredOBDOrder.Add(m_ProtocolCodes[7]);
             RootViewModel.SwitchToTab(VCE.Managers.TransitionWindows.OBD2TEST);
         }
 
