@@ -104,7 +104,7 @@ namespace VCE.ViewModels
                 // Reads the manager's UserEnteredVIN, not this view model's. Anything over 16
                 // characters counts, so 17 or more returns true. The view learns of changes only
                 // through the EnteredVINChanged handler.
-                return VehicleTestMgr.Instance.UserEnteredVIN.Length > 16 ? true : false;
+                return VehicleTestMgr.Instance.UserEnteredVIN.Length > 16;
             }
         }
 
@@ -295,8 +295,7 @@ namespace VCE.ViewModels
                 {
                     this._DeviceDiscovery = new RelayCommand(param =>
                     {
-                        string message = "Please wait... Calculating... ";
-                        SettingsMgr.Instance.Settings.VehicleManager.DeviceInformationData = message;
+                        SettingsMgr.Instance.Settings.VehicleManager.DeviceInformationData = "Please wait... Calculating... ";
                         RootViewModel.SwitchToTab(TransitionWindows.DeviceInformation);
 
                     }, param => true);

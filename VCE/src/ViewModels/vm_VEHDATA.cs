@@ -85,13 +85,12 @@ namespace VCE.ViewModels
         {
             if (e.CurrentWindow == VCE.Managers.TransitionWindows.DeviceInformation)
             {
-                string s = "Please wait... Calculating... ";
-                string deviceInfo = VCE.Managers.DevMgr.Instance.GetDeviceInformation();
+                VCE.Managers.DevMgr.Instance.GetDeviceInformation();
                 // If the stored device text still exactly equals the placeholder once
                 // GetDeviceInformation has returned, it is replaced with a power-cycle
                 // instruction. The match is exact, including the trailing space, so any change to
                 // the placeholder wording must be made in both places.
-                if (VCE.Managers.SettingsMgr.Instance.Settings.VehicleManager.DeviceInformationData == s)
+                if (VCE.Managers.SettingsMgr.Instance.Settings.VehicleManager.DeviceInformationData == "Please wait... Calculating... ")
                 {
                     VCE.Managers.SettingsMgr.Instance.Settings.VehicleManager.DeviceInformationData =
                         "Calculation failed. Please power down the IMclean by removing all cables and connections, wait five seconds, and attempt again. ";
